@@ -45,9 +45,9 @@ var overrides = container.Resolve<IABFlagSystemOverrideContainer>();
 using var changed = new SemaphoreSlim(0);
 overrides.ObserveChangeTrigger.Subscribe(_ => changed.Release()).DisposeLaterBy(disposables);
 
-void PrintVariants(string heading)
+void PrintVariants()
 {
-    Console.WriteLine(heading);
+    Console.WriteLine("Variants:");
     foreach (var name in new[] { "greeting", "checkout", "sync", "unknown" })
     {
         var choice = flagSystem.ChooseReasonablyAVariantFor(name);
@@ -57,12 +57,12 @@ void PrintVariants(string heading)
 
 // The loaded overrides are saved once on the background thread; let that finish first.
 Observable.Start(() => { }, background).Wait();
-PrintVariants("Variants:");
+PrintVariants();
 
 Console.WriteLine("Override checkout to B:");
 overrides.Override("checkout", ABVariant.B);
 changed.Wait();
-PrintVariants("Variants:");
+PrintVariants();
 
 Console.WriteLine("Reset checkout:");
 overrides.Reset("checkout");
