@@ -51,7 +51,6 @@ namespace DeepL.Models.ABExperimentation
                 .Subscribe(persistence.Save)
                 .DisposeLaterBy(compositeDisposable);
 
-            // initial should not fire
             currentOverridesSubject
                 .ObserveOn(haveBackgroundScheduler.BackgroundScheduler)
                 // initial should not fire
